@@ -1,0 +1,11 @@
+namespace Core.Dto
+{
+    /// <summary>
+    /// Dto クラス
+    /// </summary>
+    public class CnvFldDto
+    {
+        // 変換番号
+        public long? CNVNO;
+    }
+}
