@@ -74,6 +74,7 @@ namespace Core.Common
 					conn = new SqlConnection(connectionString);
 					break;
 				case DbmsType.OleDb:
+				case DbmsType.Access:
 					conn = new OleDbConnection(connectionString);
 					break;
 				case DbmsType.Oracle:

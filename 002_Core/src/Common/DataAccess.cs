@@ -100,6 +100,7 @@ namespace Core.Common {
                     query = new SqlDataCommand(CreateDbCommand(), clientInfo);
                     break;
                 case DbmsType.OleDb:
+                case DbmsType.Access:
                     query = new OleDbDataCommand(CreateDbCommand(), clientInfo);
                     break;
             }

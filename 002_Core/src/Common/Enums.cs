@@ -30,7 +30,12 @@ namespace Core.Common
         /// <summary>
         /// Odbc
         /// </summary>
-        Odbc
+        Odbc,
+
+        /// <summary>
+        /// Access
+        /// </summary>
+        Access
     }
 
 
@@ -52,7 +57,12 @@ namespace Core.Common
         /// <summary>
         /// Business
         /// </summary>
-        Business = 3
+        Business = 3,
+
+        /// <summary>
+        /// File
+        /// </summary>
+        File = 4
     }
 
     /// <summary>
