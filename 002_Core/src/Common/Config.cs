@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using System.Configuration;
+using System.Xml;
 
 namespace Core.Common
 {
@@ -8,6 +9,17 @@ namespace Core.Common
 		public static string GetFileSetting(string fileName, string key)
 		{
 			string result = null;
+
+			try
+			{
+				// The setting is the text of the element named key directly under the root, as
+				// SettingReader reads DBConnection. Any failure, a missing element included, yields
+				// null.
+				XmlDocument xmlDocument = new XmlDocument();
+				xmlDocument.Load(fileName);
+				result = xmlDocument.DocumentElement[key].InnerText;
+			}
+			catch{}
 
 			return result;
 		
