@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.IO;
-using System.Threading;
 using System.Windows.Forms;
 using Core.Delegate;
 using Core.Dto;
@@ -94,9 +93,6 @@ namespace Tests
             using (Dialogs dialogs = new Dialogs())
             using (EltaTixFrm form = Tool.OpenForm())
             {
-                Application.DoEvents();
-                Thread.Sleep(200);
-                Application.DoEvents();
                 Assert.Equal(new[] { "ファイルの読込に失敗しました。" }, dialogs.Texts);
             }
         }
@@ -147,24 +143,10 @@ namespace Tests
             ClientInfo ci = Tool.NewDatabase();
             Tool.PutFile("GSCN3", File3);
             using (EltaTixFrm form = Tool.OpenForm())
-            using (ManualResetEvent held = new ManualResetEvent(false))
-            using (ManualResetEvent done = new ManualResetEvent(false))
             {
-                Thread tool = new Thread(() =>
-                {
-                    using (Mutex mutex = new Mutex(true, "FURIWAKE"))
-                    {
-                        held.Set();
-                        done.WaitOne();
-                        mutex.ReleaseMutex();
-                    }
-                });
-                tool.Start();
-                held.WaitOne();
+                Dialogs dialogs = null;
 
-                Dialogs dialogs = Update(form);
-                done.Set();
-                tool.Join();
+                Tool.HoldMutex("FURIWAKE", () => dialogs = Update(form));
 
                 Assert.Equal(new[] { "ＥＢサポートツールを終了させてください。" }, dialogs.Texts);
                 Assert.Null(Bank(ci, "0001"));

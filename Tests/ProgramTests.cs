@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Threading;
 using System.Windows.Forms;
 using Core.Common;
 using EltaTix.Form;
@@ -69,28 +68,12 @@ namespace Tests
         public void RefusesASecondLaunch()
         {
             Tool.NewDatabase();
-            using (ManualResetEvent held = new ManualResetEvent(false))
-            using (ManualResetEvent done = new ManualResetEvent(false))
-            {
-                Thread other = new Thread(() =>
-                {
-                    using (Mutex mutex = new Mutex(true, "EB_ELTATIX"))
-                    {
-                        held.Set();
-                        done.WaitOne();
-                        mutex.ReleaseMutex();
-                    }
-                });
-                other.Start();
-                held.WaitOne();
+            Dialogs dialogs = null;
 
-                Dialogs dialogs = Start(true);
-                done.Set();
-                other.Join();
+            Tool.HoldMutex("EB_ELTATIX", () => dialogs = Start(true));
 
-                Assert.Equal(new[] { "更新プログラムは既に起動しています。" }, dialogs.Texts);
-                Assert.Empty(dialogs.Closed);
-            }
+            Assert.Equal(new[] { "更新プログラムは既に起動しています。" }, dialogs.Texts);
+            Assert.Empty(dialogs.Closed);
         }
 
         [Fact]

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using Core.Common;
 using Core.Delegate;
@@ -103,6 +104,37 @@ namespace Tests
             return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
+        /// <summary>
+        /// Runs the action while another thread holds the named mutex, as another program would.
+        /// </summary>
+        public static void HoldMutex(string name, Action action)
+        {
+            using (ManualResetEvent held = new ManualResetEvent(false))
+            using (ManualResetEvent done = new ManualResetEvent(false))
+            {
+                Thread other = new Thread(() =>
+                {
+                    using (Mutex mutex = new Mutex(true, name))
+                    {
+                        held.Set();
+                        done.WaitOne();
+                        mutex.ReleaseMutex();
+                    }
+                });
+                other.Start();
+                held.WaitOne();
+                try
+                {
+                    action();
+                }
+                finally
+                {
+                    done.Set();
+                    other.Join();
+                }
+            }
+        }
+
         public static void Click(Form form, string button)
         {
             Part<Button>(form, button).PerformClick();
@@ -118,7 +150,7 @@ namespace Tests
         public readonly List<string> Texts = new List<string>();
         public readonly List<Form> Closed = new List<Form>();
         private readonly HashSet<Form> answered = new HashSet<Form>();
-        private readonly Timer timer = new Timer { Interval = 50 };
+        private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
 
         public Dialogs(params DialogResult[] answers) : this(false, answers)
         {
