@@ -128,7 +128,9 @@ namespace Tests
         {
             Assert.Equal("ｶﾞｲｼﾔ(ｶ)AB1", ZenginConversion.Convert("ガイシャ（カ）ａｂ１"));
             Assert.Equal(2, ZenginConversion.GetConvertedSize("パ"));
+            Assert.Equal("ﾛ-ｿﾝｷﾞﾝｺｳ ﾃﾞﾊﾟ-ﾄ ｶﾞ", ZenginConversion.Convert("ローソンギンコウ　ﾃﾞﾊﾟｰﾄ　カ゛"));
             Assert.Throws<ZenginConversionException>(() => ZenginConversion.Convert("漢字"));
+            Assert.Throws<ZenginConversionException>(() => ZenginConversion.Convert("〇"));
             Assert.True(ZenginValidation.Validate("ABC ｱｲﾞ-1"));
             Assert.False(ZenginValidation.Validate("abc"));
             Assert.True(EltaTixUtility.CheckZenginMoji("ABC ｱｲﾞ-1"));

@@ -55,9 +55,9 @@ namespace Core.Common
                string comp1 = valueString.Substring(nPos, 1);  
                // IndexOf returns the first occurrence, so for a character listed more than once,
                // only its first position is used.
-               if (ZENGIN_ORIGINAL.IndexOf(comp1) != -1)
+               if (ZENGIN_ORIGINAL.IndexOf(comp1, StringComparison.Ordinal) != -1)
                {
-                    sb.Append(ZENGIN_CONVERTED.Substring(ZENGIN_ORIGINAL.IndexOf(comp1), 1));
+                    sb.Append(ZENGIN_CONVERTED.Substring(ZENGIN_ORIGINAL.IndexOf(comp1, StringComparison.Ordinal), 1));
                }
                else
                {
@@ -71,11 +71,11 @@ namespace Core.Common
             for (int nPos = 0; nPos < sb.ToString().Length; nPos++)
             {
                 string comp1 = sb.ToString().Substring(nPos, 1);
-                if (ZENGIN_ORIGINAL_DAKUTEN.IndexOf(comp1) != -1)
+                if (ZENGIN_ORIGINAL_DAKUTEN.IndexOf(comp1, StringComparison.Ordinal) != -1)
                 {
                     // Every entry in ZENGIN_CONVERTED_DAKUTEN must be exactly two characters long.
                     // Otherwise index*2 points into the wrong pair.
-                    sb2.Append(ZENGIN_CONVERTED_DAKUTEN.Substring(ZENGIN_ORIGINAL_DAKUTEN.IndexOf(comp1) * 2, 2));
+                    sb2.Append(ZENGIN_CONVERTED_DAKUTEN.Substring(ZENGIN_ORIGINAL_DAKUTEN.IndexOf(comp1, StringComparison.Ordinal) * 2, 2));
                 }
                 else
                 {
