@@ -64,7 +64,7 @@ namespace Tests
         [Fact]
         public void GetFileAndFileHelpersKeepTheText()
         {
-            string file = Write("records.txt", "ABCDE" + Environment.NewLine + "あいXｱｲ");
+            string file = Write("records.txt", "ABCDE\r\nあいXｱｲ\r\n");
             DataTable dt = AppUtility.GetFile(file, 5);
             Assert.Equal(new object[] { "ABCDE", "あいX", "ｱｲ" }, new[] { dt.Rows[0]["VALUE"], dt.Rows[1]["VALUE"], dt.Rows[2]["VALUE"] });
             Assert.Null(AppUtility.GetFile("none.txt", 5));
@@ -84,8 +84,11 @@ namespace Tests
         [Fact]
         public void ExportWritesDelimitedTextAndSpreadsheetXml()
         {
-            AppUtility.CreateFile("export.csv", Table(), true, CsvTypeKbn.Comma);
-            Assert.Equal(new[] { "\"CODE\",\"AMOUNT\"", "0001,1200", "0005,30" }, File.ReadAllLines("export.csv"));
+            DataTable dt = Table();
+            dt.Columns["CODE"].Caption = "銀行コード";
+            dt.Rows[0]["CODE"] = "見本";
+            AppUtility.CreateFile("export.csv", dt, true, CsvTypeKbn.Comma);
+            Assert.Equal(new[] { "\"銀行コード\",\"AMOUNT\"", "見本,1200", "0005,30" }, File.ReadAllLines("export.csv", Tool.ShiftJis));
 
             string tab = Tool.ShiftJis.GetString(AppUtility.CreateBinary(Table(), false, CsvTypeKbn.Tab));
             Assert.Equal("0001\t1200" + Environment.NewLine + "0005\t30" + Environment.NewLine, tab);

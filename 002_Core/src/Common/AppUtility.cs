@@ -1506,7 +1506,7 @@ namespace Core.Common
             }
 
             aryTmp = XFile.ReadFile(FilePath);
-            aryTmp = aryTmp.ToString().Replace(Environment.NewLine, "");
+            aryTmp = aryTmp.ToString().Replace("\r\n", "");
 
             if (aryTmp.Length > 0)
             {

@@ -150,8 +150,8 @@ namespace Core.Common
                     DeleteWorkFile(sfile);
                 }
                 // After the delete this always starts a new file even though append is true,
-                // written in the system default ANSI code page; fs is never assigned.
-                sw = new StreamWriter(sfile, true, Encoding.Default);
+                // written in Shift_JIS as WriteFile does; fs is never assigned.
+                sw = new StreamWriter(sfile, true, Encoding.GetEncoding("Shift_JIS"));
                 sw.WriteLine(msg);
             }
             finally
