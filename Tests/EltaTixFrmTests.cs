@@ -94,6 +94,7 @@ namespace Tests
             using (EltaTixFrm form = Tool.OpenForm())
             {
                 Assert.Equal(new[] { "ファイルの読込に失敗しました。" }, dialogs.Texts);
+                Assert.False(Tool.Part<Button>(form, "BtnUpd").Enabled);
             }
         }
 

@@ -145,6 +145,8 @@ namespace EltaTix.Form
                     if (readLine(filePath) == false)
                     {
                         MessageBox.Show("ファイルの読込に失敗しました。", "銀行・支店情報の更新", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        // A file that was not read whole must not be merged, so update stays off.
+                        BtnUpd.Enabled = false;
                         return;
                     }
 
@@ -180,13 +182,14 @@ namespace EltaTix.Form
         /// </summary>
         private void BtnUpd_Click(object sender, EventArgs e)
         {
+            Mutex mutex = null;
             try
             {
                 // Non-blocking probe of the named mutex. If another process holds it, WaitOne(0)
                 // returns false and the update is refused. The mutex is released at once, so each
                 // later step probes again after every dialog the user may leave open.
                 string mutexName = "FURIWAKE";
-                Mutex mutex = new Mutex(false, mutexName);
+                mutex = new Mutex(false, mutexName);
 
                 if (mutex.WaitOne(0, false) == false) // 一応排他
                 {
@@ -446,6 +449,11 @@ namespace EltaTix.Form
                 PrgBarClose(this);
                 this.BtnCancel.Enabled = true;
                 this.ErrTrapTran(this.Name + ".BtnUpd_Click", err);
+            }
+            finally
+            {
+                if (mutex != null)
+                    mutex.Close();
             }
         }
 
