@@ -81,13 +81,13 @@ namespace EltaTix
 			string strMsg = null;
 			strMsg += "ERROR\r\n";
 			strMsg += "Domain: " + AppDomain.CurrentDomain.SetupInformation.ApplicationName + "\r\n\r\n";
-			// Source and StackTrace are dereferenced directly, so an exception that was never
-			// thrown, with a null StackTrace, makes this throw.
+			// An exception that was never thrown has no Source and no StackTrace; they are written
+			// empty.
 			strMsg += string.Format("# Unhandled exception.\r\nType: {0}\r\nSource: {1}\r\nMessage: {2}\r\nStackTrace: \r\n{3}\r\n\r\n",
 				ex.GetType().FullName.ToString(),
-				ex.Source.ToString(),
+				ex.Source,
 				ex.Message.ToString(),
-				ex.StackTrace.ToString());
+				ex.StackTrace);
 
 			Exception e = ex;
 			// Walks the whole InnerException chain, outermost first, writing one block per
@@ -96,9 +96,9 @@ namespace EltaTix
 			{
 				strMsg += string.Format("# Inner exception.\r\nType: {0}\r\nSource: {1}\r\nMessage: {2}\r\nStackTrace: \r\n{3}\r\n\r\n",
 					e.GetType().FullName.ToString(),
-					e.Source.ToString(),
+					e.Source,
 					e.Message.ToString(),
-					e.StackTrace.ToString());
+					e.StackTrace);
 			}
 			strMsg += "****************\r\n";
 
@@ -110,24 +110,27 @@ namespace EltaTix
 		public static void SendMail(String msg)
 		{
 			string strMailTo = System.Configuration.ConfigurationManager.AppSettings["MailTo"];
-			System.Net.Mail.MailMessage msgMail = new MailMessage();
-
-			msgMail.From = new MailAddress(System.Configuration.ConfigurationManager.AppSettings["MailFrom"]);
-
-			msgMail.Subject = "[Batch] Information MAIL!!";
-			msgMail.Body = "[Server] : " + System.Environment.MachineName + "\r\n[Date  ] : " + System.DateTime.Now + "\r\n\r\n[Detail] : \r\n" + msg;
-
-			// MailTo holds several addresses separated by semicolons; each piece is added as a
-			// recipient as it stands.
-			foreach (string tail in strMailTo.Split(';'))
+			using (System.Net.Mail.MailMessage msgMail = new MailMessage())
 			{
-				msgMail.To.Add(tail);
-			}
+				msgMail.From = new MailAddress(System.Configuration.ConfigurationManager.AppSettings["MailFrom"]);
 
-			// Uses the SMTP host named in configuration with the default port; a send failure
-			// propagates to the caller.
-			SmtpClient smtpClient = new SmtpClient(System.Configuration.ConfigurationManager.AppSettings["SmtpServer"]);
-			smtpClient.Send(msgMail);
+				msgMail.Subject = "[Batch] Information MAIL!!";
+				msgMail.Body = "[Server] : " + System.Environment.MachineName + "\r\n[Date  ] : " + System.DateTime.Now + "\r\n\r\n[Detail] : \r\n" + msg;
+
+				// MailTo holds several addresses separated by semicolons; each non-empty piece is
+				// added as a recipient as it stands.
+				foreach (string tail in strMailTo.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+				{
+					msgMail.To.Add(tail);
+				}
+
+				// Uses the SMTP host named in configuration with the default port; a send failure
+				// propagates to the caller.
+				using (SmtpClient smtpClient = new SmtpClient(System.Configuration.ConfigurationManager.AppSettings["SmtpServer"]))
+				{
+					smtpClient.Send(msgMail);
+				}
+			}
 		}
 	}
 }
