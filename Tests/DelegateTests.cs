@@ -145,8 +145,20 @@ namespace Tests
             proxy.GetServiceFactory().CreateSqlService().EditSql("INSERT INTO TBANK (BANKCODE) VALUES ('0005')");
             proxy.Commit();
             proxy.Close();
+            proxy.BeginTrans();
+            proxy.GetServiceFactory().CreateSqlService().EditSql("INSERT INTO TBANK (BANKCODE) VALUES ('0009')");
+            proxy.Commit();
+            proxy.Close();
 
-            Assert.Equal(2L, del.SelectSql("SELECT COUNT(*) AS N FROM TBANK").Rows[0]["N"]);
+            // Disposed without Commit, the proxy rolls back and lets the next writer in.
+            using (TransactionProxy dropped = del.GetTransactionProxy())
+            {
+                dropped.BeginTrans();
+                dropped.GetServiceFactory().CreateSqlService().EditSql("DELETE FROM TBANK");
+            }
+            del.EditSql("INSERT INTO TBANK (BANKCODE) VALUES ('0010')");
+
+            Assert.Equal(4L, del.SelectSql("SELECT COUNT(*) AS N FROM TBANK").Rows[0]["N"]);
         }
 
         [Fact]

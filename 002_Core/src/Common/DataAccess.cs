@@ -25,11 +25,11 @@ namespace Core.Common {
         }
     
         /// <summary>
-        /// The connection is opened lazily on first use and then reused for the life of this
-        /// object.
+        /// The connection is opened lazily on first use and then reused while it stays open; after
+        /// Close, or an Open that failed, the next use opens a new one.
         /// </summary>
         protected void Realize() {
-            if (con == null) {
+            if (con == null || con.State == ConnectionState.Closed) {
                 con = ConnectionFactory.GetInstace().GetConnection(dbSetting);
                 con.Open();
             }
@@ -63,8 +63,7 @@ namespace Core.Common {
         }
 
         /// <summary>
-        /// Close leaves con set, so a later Realize sees a non-null, closed connection and does not
-        /// open it again.
+        /// Close leaves con set; a later Realize sees it closed and opens a new connection.
         /// </summary>
         public void Close() {
             if (con != null) {

@@ -28,12 +28,8 @@ namespace Core.Delegate
         /// <returns></returns>
         public TransactionProxy GetTransactionProxy()
         {
-            // The proxy is disposed as soon as it is returned, so the caller receives an already
-            // disposed instance.
-            using (TransactionProxy proxy = CreateTransactionProxy())
-            {
-                return proxy;
-            }
+            // The caller owns the proxy and closes or disposes it.
+            return CreateTransactionProxy();
         }
 
         /*-------------------------------------------------------------------*/
