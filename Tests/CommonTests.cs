@@ -68,6 +68,8 @@ namespace Tests
             DataTable dt = AppUtility.GetFile(file, 5);
             Assert.Equal(new object[] { "ABCDE", "あいX", "ｱｲ" }, new[] { dt.Rows[0]["VALUE"], dt.Rows[1]["VALUE"], dt.Rows[2]["VALUE"] });
             Assert.Null(AppUtility.GetFile("none.txt", 5));
+            dt = AppUtility.GetFile(Write(file, "ABCDあいX"), 5);
+            Assert.Equal(new object[] { "ABCD", "あいX" }, new[] { dt.Rows[0]["VALUE"], dt.Rows[1]["VALUE"] });
 
             XFile.WriteFile(file, "一行目", false);
             XFile.WriteFile(file, "二行目", true);
@@ -96,13 +98,15 @@ namespace Tests
             Assert.Equal("\"CODE\",\"AMOUNT\"" + Environment.NewLine + "\"0001\",1200" + Environment.NewLine + "\"0005\",30" + Environment.NewLine,
                 AppUtility.OutputDataTable(Table()).ToString());
 
+            DataTable marked = Table();
+            marked.Rows[0]["CODE"] = "A&B<C>";
             XmlDocument book = new XmlDocument();
-            book.LoadXml(Encoding.UTF8.GetString(AppUtility.CreateExcelBinary(new ArrayList { Table(), Table() }, true)));
+            book.LoadXml(Encoding.UTF8.GetString(AppUtility.CreateExcelBinary(new ArrayList { Table(), marked }, true)));
             XmlNamespaceManager ns = new XmlNamespaceManager(book.NameTable);
             ns.AddNamespace("ss", "urn:schemas-microsoft-com:office:spreadsheet");
             Assert.Equal(2, book.SelectNodes("//ss:Worksheet", ns).Count);
             XmlNodeList rows = book.SelectNodes("//ss:Worksheet[@ss:Name='No2']/ss:Table/ss:Row", ns);
-            Assert.Equal(new[] { "銀行", "CODE", "0001" }, new[] { rows[0].InnerText, rows[1].FirstChild.InnerText, rows[2].FirstChild.InnerText });
+            Assert.Equal(new[] { "銀行", "CODE", "A&B<C>" }, new[] { rows[0].InnerText, rows[1].FirstChild.InnerText, rows[2].FirstChild.InnerText });
             Assert.Equal("Number", rows[2].LastChild.FirstChild.Attributes["ss:Type"].Value);
         }
 
@@ -161,6 +165,7 @@ namespace Tests
             Assert.Equal(0, AppUtility.GetM_YMD(20240231));
             Assert.Equal(4, AppUtility.GetM_YM(202304));
             Assert.Equal(20230405, AppUtility.GetINT_YMD(new DateTime(2023, 4, 5)));
+            Assert.Equal("令和", AppUtility.GetKoyomiTable().Select("SEIREKI_FROM <= 20240131 AND SEIREKI_TO >= 20240131")[0]["GENGO_KNJ"]);
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Security;
 using System.Text;
 using System.Xml.Serialization;
 
@@ -324,7 +325,7 @@ namespace Core.Common
                 rText.Append(Environment.NewLine);
                 rText.Append("<Row>");
                 rText.Append(Environment.NewLine);
-                rText.Append("<Cell ss:StyleID=\"s04\"><Data ss:Type=\"String\">" + dt.TableName + "</Data></Cell>");
+                rText.Append("<Cell ss:StyleID=\"s04\"><Data ss:Type=\"String\">" + SecurityElement.Escape(dt.TableName) + "</Data></Cell>");
                 rText.Append(Environment.NewLine);
                 rText.Append("</Row>");
                 rText.Append(Environment.NewLine);
@@ -352,14 +353,14 @@ namespace Core.Common
                             else
                             {
                                 rText.Append("<Cell ss:StyleID=\"s02\"><Data ss:Type=\"String\">"
-                                + dt.Rows[i][j].ToString() + "</Data></Cell>");
+                                + SecurityElement.Escape(dt.Rows[i][j].ToString()) + "</Data></Cell>");
                                 rText.Append(Environment.NewLine);
                             }
                         }
                         else
                         {
                             rText.Append("<Cell ss:StyleID=\"s01\"><Data ss:Type=\"String\">"
-                                + dt.Columns[j].Caption + "</Data></Cell>");
+                                + SecurityElement.Escape(dt.Columns[j].Caption) + "</Data></Cell>");
                             rText.Append(Environment.NewLine);
                         }
 
@@ -1523,9 +1524,9 @@ namespace Core.Common
 
                     if (cnt > byteNum)
                     {
-                        // Continues from byte byteNum+1 of what is left, then recounts the
-                        // remaining bytes.
-                        aryTmp = CutByteToByte(aryTmp, (byteNum + 1), cnt);
+                        // Continues right after the record just taken, which is byte byteNum+1
+                        // unless the record was cut short, then recounts the remaining bytes.
+                        aryTmp = CutByteToByte(aryTmp, (CntByByte(dr["VALUE"].ToString()) + 1), cnt);
 
                         cnt = AppUtility.CntByByte(aryTmp);
                     }
@@ -1655,11 +1656,21 @@ namespace Core.Common
             dr["KOYOMI_ID"] = 4;
             dr["GENGO_KNJ"] = "平成";
             dr["GENGO_RYAKU"] = "H";
+            dr["SEIREKI_FROM"] = 19890108;
+            dr["SEIREKI_TO"] = 20190430;
+            dr["WAREKI_FROM"] = 10108;
+            dr["WAREKI_TO"] = 310430;
+            //レコードを挿入
+            dt.Rows.Add(dr);
+            dr = dt.NewRow();
+            dr["KOYOMI_ID"] = 5;
+            dr["GENGO_KNJ"] = "令和";
+            dr["GENGO_RYAKU"] = "R";
             // 99991231 and era year 99 leave this last row open-ended, so any later date falls
             // inside it.
-            dr["SEIREKI_FROM"] = 19890108;
+            dr["SEIREKI_FROM"] = 20190501;
             dr["SEIREKI_TO"] = 99991231;
-            dr["WAREKI_FROM"] = 10108;
+            dr["WAREKI_FROM"] = 10501;
             dr["WAREKI_TO"] = 991231;
             //レコードを挿入
             dt.Rows.Add(dr);
@@ -1844,9 +1855,10 @@ namespace Core.Common
             Type type = obj.GetType();
             string filename = file;
             XmlSerializer xs = new XmlSerializer(type);
-            System.IO.FileStream fs = new System.IO.FileStream(filename, System.IO.FileMode.Create);
-            xs.Serialize(fs, obj);
-            fs.Close();
+            using (System.IO.FileStream fs = new System.IO.FileStream(filename, System.IO.FileMode.Create))
+            {
+                xs.Serialize(fs, obj);
+            }
         }
 
         /// <summary>
@@ -1863,9 +1875,10 @@ namespace Core.Common
             Type type = obj.GetType();
             string filename = file;
             XmlSerializer xs = new XmlSerializer(type);
-            System.IO.FileStream fs = new System.IO.FileStream(filename, System.IO.FileMode.Open);
-            obj = xs.Deserialize(fs);
-            fs.Close();
+            using (System.IO.FileStream fs = new System.IO.FileStream(filename, System.IO.FileMode.Open))
+            {
+                obj = xs.Deserialize(fs);
+            }
 
             return obj;
         }
