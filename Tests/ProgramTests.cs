@@ -45,6 +45,7 @@ namespace Tests
             Tool.RemoveRegistration();
 
             Assert.Equal(new[] { "EBサポートツールがインストールされていません。" }, Start(true).Texts);
+            Assert.Equal("", EltaTixUtility.GetEBSupportToolDbPath());
         }
 
         [Fact]

@@ -485,9 +485,13 @@ namespace Core.Common
             //BFC-PBに記録されているデータパス
             RegistryKey regSet = Registry.CurrentUser.OpenSubKey(@"Software\りそなEB\SetUp");
 
-            ret = (string)regSet.GetValue("DBPath");
+            // As for the ini path, a missing key leaves the result an empty string.
+            if (regSet != null)
+            {
+                ret = (string)regSet.GetValue("DBPath");
 
-            regSet.Close();
+                regSet.Close();
+            }
 
             return ret;
         }
