@@ -17,14 +17,14 @@ namespace Core.Common
 		/// <summary>
 		/// The default connection string is read once, on first call, and cached for the process
 		/// lifetime. The null check has no lock, so two threads racing here can each build an
-		/// instance.
+		/// instance; the string is set before the instance, so neither sees it unset.
 		/// </summary>
 		public static ConnectionFactory GetInstace()
 		{
 			if (instance == null)
 			{
-				instance = new ConnectionFactory();
 				defaultConnectionString = PrivateGetConnectionString();
+				instance = new ConnectionFactory();
 			}
 			return instance;
 		}

@@ -81,8 +81,7 @@ namespace Core.Common
                 default:
                     break;
             }
-            // If no child element matches, xNode is left on the last child and not on null, so a
-            // missing section can silently read the wrong element.
+            // If no child element matches, xNode ends as null and the lookup below fails.
             while (xNodeIE.MoveNext())
             {
                 xNode = (XmlNode)xNodeIE.Current;
@@ -90,6 +89,7 @@ namespace Core.Common
                 {
                     break;
                 }
+                xNode = null;
             }
 
             // Any failure inside, such as a null node, a missing name attribute or no match, is
@@ -186,6 +186,7 @@ namespace Core.Common
                 {
                     break;
                 }
+                xNode = null;
             }
           
             try

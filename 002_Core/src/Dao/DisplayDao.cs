@@ -125,19 +125,24 @@ namespace Core.Dao
             //更新対象の項目を追加
             StringBuilder sb = new StringBuilder();
 
-            // Only SAVEVALUE can be updated. A null SAVEVALUE leaves nothing after SET.
+            // Only SAVEVALUE can be updated. A null SAVEVALUE leaves nothing to update.
             if (disDto.SAVEVALUE != null)
             {
                 if (sb.ToString().Length != 0) sb.Append(",");
                 sb.Append("    [SAVEVALUE] = :PI_SAVEVALUE");
                 cmd.AddParameter(":PI_SAVEVALUE", disDto.SAVEVALUE);
             }
-            // KID and KDATE are refreshed only when at least one column is being updated.
+            // KID and KDATE are refreshed only when at least one column is being updated; with
+            // none, no statement is run.
             if (sb.ToString().Length != 0)
             {
                 sb.Append(",    [KID] = :PI_KID");
                 sb.Append(",    [KDATE] = Now");
                 cmd.AddParameter(":PI_KID", cmd.ClientInfo.ClientLogonId);
+            }
+            else
+            {
+                return;
             }
 
             string strSQL = 
