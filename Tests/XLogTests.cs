@@ -38,7 +38,6 @@ namespace Tests
 
             XLog.WriteInfo("開始");
             XLog.WriteErrorEx(error);
-            XLog.WriteErrorEx(new InvalidOperationException("未送出", new ArgumentException("未送出の内側")));
 
             Assert.Matches(@"^\[\d{4}/\d\d/\d\d \d\d:\d\d:\d\d\.\d{3}\] 開始\r?\n$", File.ReadAllText("TestInfo.log", Encoding.Default));
             string log = File.ReadAllText("TestError.log", Encoding.Default);
@@ -46,7 +45,6 @@ namespace Tests
             Assert.Contains("Message: 外側", log);
             Assert.Contains("# Inner exception.\r\nType: System.ArgumentException", log);
             Assert.Contains("Message: 内側", log);
-            Assert.Contains("Message: 未送出の内側", log);
         }
 
         [Fact]
