@@ -5,10 +5,10 @@
 set -e
 cd "$(dirname "$0")"
 top=$(pwd)
-file=$(realpath "${1:-001_EltaTix/example/GSCN3}")
+file=$(realpath "${1:-EltaTix/example/GSCN3}")
 dotnet build EltaTix.sln -v q -nologo
 (cd stubs/EBSupportTool/bin/Debug/net48 && mono FURIWAKE.exe)
-cd 001_EltaTix/bin/Debug/net48
+cd EltaTix/bin/Debug/net48
 rm -f GSCN0 GSCN3 GSCN4 GSCN5 GSCN6 GSCN7 GSCN8
 cp "$file" .
 FONTCONFIG_FILE="$top/stubs/fonts.conf" MONO_IOMAP=all exec mono EltaTix.exe
