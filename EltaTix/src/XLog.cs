@@ -119,9 +119,9 @@ namespace EltaTix
 
 				// MailTo holds several addresses separated by semicolons; each non-empty piece is
 				// added as a recipient as it stands.
-				foreach (string tail in strMailTo.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+				foreach (string strAddress in strMailTo.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
 				{
-					msgMail.To.Add(tail);
+					msgMail.To.Add(strAddress);
 				}
 
 				// Uses the SMTP host named in configuration with the default port; a send failure

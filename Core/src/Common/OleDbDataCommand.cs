@@ -137,84 +137,84 @@ namespace Core.Common
             param.Direction = direction;
 
             // Any type not listed, including RefCursor, is sent as VarChar.
-            OleDbType oracleType = OleDbType.VarChar;
+            OleDbType oleDbType = OleDbType.VarChar;
 
             switch (type)
             {
                 case DataType.Char:
-                    oracleType = OleDbType.Char;
+                    oleDbType = OleDbType.Char;
                     break;
                 case DataType.VarChar:
-                    oracleType = OleDbType.VarChar;
+                    oleDbType = OleDbType.VarChar;
                     break;
                 case DataType.Text:
-                    oracleType = OleDbType.VarChar;
+                    oleDbType = OleDbType.VarChar;
                     break;
                 case DataType.Int:
-                    oracleType = OleDbType.Integer;
+                    oleDbType = OleDbType.Integer;
                     break;
                 case DataType.SmallInt:
-                    oracleType = OleDbType.SmallInt;
+                    oleDbType = OleDbType.SmallInt;
                     break;
                 case DataType.TinyInt:
-                    oracleType = OleDbType.TinyInt;
+                    oleDbType = OleDbType.TinyInt;
                     break;
                 case DataType.BigInt:
-                    oracleType = OleDbType.BigInt;
+                    oleDbType = OleDbType.BigInt;
                     break;
                 case DataType.Decimal:
-                    oracleType = OleDbType.Decimal;
+                    oleDbType = OleDbType.Decimal;
                     break;
                 // Money and SmallMoney both map to Currency, and Text and Image map to
                 // variable-length types, because OleDb has no separate kinds for them.
                 case DataType.Money:
-                    oracleType = OleDbType.Currency;
+                    oleDbType = OleDbType.Currency;
                     break;
                 case DataType.SmallMoney:
-                    oracleType = OleDbType.Currency;
+                    oleDbType = OleDbType.Currency;
                     break;
                 case DataType.Float:
-                    oracleType = OleDbType.Double;
+                    oleDbType = OleDbType.Double;
                     break;
                 case DataType.Real:
-                    oracleType = OleDbType.Single;
+                    oleDbType = OleDbType.Single;
                     break;
                 case DataType.DateTime:
-                    oracleType = OleDbType.Date;
+                    oleDbType = OleDbType.Date;
                     break;
                 case DataType.SmallDateTime:
-                    oracleType = OleDbType.Date;
+                    oleDbType = OleDbType.Date;
                     break;
                 case DataType.Timestamp:
-                    oracleType = OleDbType.DBTimeStamp;
+                    oleDbType = OleDbType.DBTimeStamp;
                     break;
                 case DataType.Bit:
-                    oracleType = OleDbType.Boolean;
+                    oleDbType = OleDbType.Boolean;
                     break;
                 case DataType.Binary:
-                    oracleType = OleDbType.Binary;
+                    oleDbType = OleDbType.Binary;
                     break;
                 case DataType.VarBinary:
-                    oracleType = OleDbType.VarBinary;
+                    oleDbType = OleDbType.VarBinary;
                     break;
                 case DataType.Image:
-                    oracleType = OleDbType.VarBinary;
+                    oleDbType = OleDbType.VarBinary;
                     break;
                 case DataType.NChar:
-                    oracleType = OleDbType.WChar;
+                    oleDbType = OleDbType.WChar;
                     break;
                 case DataType.NVarChar:
-                    oracleType = OleDbType.VarWChar;
+                    oleDbType = OleDbType.VarWChar;
                     break;
                 case DataType.NText:
-                    oracleType = OleDbType.VarWChar;
+                    oleDbType = OleDbType.VarWChar;
                     break;
                 case DataType.Default:
                 default:
-                    oracleType = OleDbType.VarChar;
+                    oleDbType = OleDbType.VarChar;
                     break;
             }
-            param.OleDbType = oracleType;
+            param.OleDbType = oleDbType;
 
             // Output parameters start from an empty string whatever value was passed in.
             if (direction == ParameterDirection.Output)

@@ -19,9 +19,9 @@ namespace Core.Delegate {
 	        using (TransactionProxy prx = CreateTransactionProxy()) {
 		        prx.BeginTrans();
 		        MasterTBRANService srv = prx.GetServiceFactory().CreateMasterTBRANService();
-                DataTable tbBNK = srv.GetTBRAN();
+                DataTable tbBRAN = srv.GetTBRAN();
 		        prx.Commit();
-		        return tbBNK;
+		        return tbBRAN;
 	        }
         }
 

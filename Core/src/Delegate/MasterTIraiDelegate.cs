@@ -18,9 +18,9 @@ namespace Core.Delegate {
 	        using (TransactionProxy prx = CreateTransactionProxy()) {
 		        prx.BeginTrans();
 		        Core.Service.MasterTIRAIService srv = prx.GetServiceFactory().CreateMasterTIRAIService();
-                DataTable tbBNK = srv.GetTIRAI();
+                DataTable tbIRAI = srv.GetTIRAI();
 		        prx.Commit();
-		        return tbBNK;
+		        return tbIRAI;
 	        }
         }
 

@@ -22,7 +22,7 @@ namespace Core.Service
 		/// </summary>
 		public DataTable GetLockCode(Core.Dto.CodeDto.SelectLockCode coDto)
 		{
-			// データロャ
+			// データロック
 			DataTable dt = mFac.CreateCodeDao().SelectLockCode(coDto);
 			// An empty result counts as locked too, so a missing code cannot be told apart from a
 			// lock held by another user.

@@ -475,7 +475,7 @@ namespace EltaTix.Form
         /// <summary>
         /// 取引日付の取得
         /// </summary>
-        private string GetTrnDateGetTrnDate(string filePath)
+        private string GetTrnDate(string filePath)
         {
             string dt = "";
 
