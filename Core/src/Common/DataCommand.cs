@@ -16,7 +16,7 @@ namespace Core.Common {
         /// <summary>
         /// コマンド・タイムアウトする際に使用
         /// </summary>
-        protected int commandTimeout = 600;
+        protected int commandTimeout = ConstClass.DefaultCommandTimeout;
         /// <summary>
         /// 利用者情報・フィールドする際に使用
         /// </summary>

@@ -31,20 +31,20 @@ namespace Core.Common {
             DataSet ds = new DataSet();
             try {
                 if(cmd.CommandType == CommandType.StoredProcedure) {
-                    AddParameter("RETURN_VALUE", 0, DataType.Int, ParameterDirection.ReturnValue);
+                    AddParameter(ConstClass.RetValue, 0, DataType.Int, ParameterDirection.ReturnValue);
                 }
                 SqlDataAdapter sda = new SqlDataAdapter();
                 sda.SelectCommand = (SqlCommand)cmd;
                 ds.Tables.Add(tableName);
                 sda.Fill(ds.Tables[tableName]);
                 if(cmd.CommandType == CommandType.StoredProcedure) {
-                    returnCode = (int)sda.SelectCommand.Parameters["RETURN_VALUE"].Value;
+                    returnCode = (int)sda.SelectCommand.Parameters[ConstClass.RetValue].Value;
                     // A return code of 532 maps to the "another user may have updated the data"
                     // message, and -1 to a general stored procedure failure.
-                    if(returnCode == 532) {
-                        throw new AppException("他のユーザーがデータを更新した可能性があります。");
-                    } else if(returnCode == -1) {
-                        throw new AppException("ストアドプロシージャでエラーが発生しました。");
+                    if(returnCode == ConstClass.ErrNo_Exclusive) {
+                        throw new AppException(ConstClass.ErrMsg_Exclusive);
+                    } else if(returnCode == ConstClass.ErrNo_General) {
+                        throw new AppException(ConstClass.ErrMsg_General);
                     }
                 }
             }
@@ -70,17 +70,17 @@ namespace Core.Common {
             int returnCode = 0;
             try {
                 if(cmd.CommandType == CommandType.StoredProcedure) {
-                    AddParameter("RETURN_VALUE", 0, DataType.Int, ParameterDirection.ReturnValue);
+                    AddParameter(ConstClass.RetValue, 0, DataType.Int, ParameterDirection.ReturnValue);
                 }
                 // For Text commands the return value is the affected row count; for stored
                 // procedures it is replaced by RETURN_VALUE.
                 returnCode = cmd.ExecuteNonQuery();
                 if(cmd.CommandType == CommandType.StoredProcedure) {
-                    returnCode = (int)cmd.Parameters["RETURN_VALUE"].Value;
-                    if(returnCode == 532) {
-                        throw new AppException("他のユーザーがデータを更新した可能性があります。");
-                    } else if(returnCode == -1) {
-                        throw new AppException("ストアドプロシージャでエラーが発生しました。");
+                    returnCode = (int)cmd.Parameters[ConstClass.RetValue].Value;
+                    if(returnCode == ConstClass.ErrNo_Exclusive) {
+                        throw new AppException(ConstClass.ErrMsg_Exclusive);
+                    } else if(returnCode == ConstClass.ErrNo_General) {
+                        throw new AppException(ConstClass.ErrMsg_General);
                     }
                 }
             }
@@ -108,13 +108,13 @@ namespace Core.Common {
             if(0 < dbCode) {
                 errCode = msg.Substring(0, dbCode);
             }
-            if(errCode == (532).ToString()) {
-                throw new AppException("他のユーザーがデータを更新した可能性があります。");
+            if(errCode == ConstClass.ErrNo_Exclusive.ToString()) {
+                throw new AppException(ConstClass.ErrMsg_Exclusive);
 
-            } else if (errCode == (2627).ToString()) {
-                throw new AppException("登録データのキーの値は既にテーブル上に存在します。");
-            } else if (errCode == (547).ToString()) {
-                throw new AppException("利用しているコードが削除されています。");
+            } else if (errCode == ConstClass.ErrNo_KeyExistence.ToString()) {
+                throw new AppException(ConstClass.ErrMsg_KeyExistence);
+            } else if (errCode == ConstClass.ErrNo_NoReference.ToString()) {
+                throw new AppException(ConstClass.ErrMsg_NoReference);
             } else {
                 throw ex;   
             }

@@ -324,21 +324,21 @@ namespace EltaTix.Form
 
                     // 金融機関コード
                     tset = dt.Rows[i]["BANKCODE"].ToString();
-                    tset = AppUtility.PadLbyte(tset, 4, '0');
+                    tset = AppUtility.PadLbyte(tset, CodeConst.FLD.BCODE, '0');
                     sb.Append(tset);
 
                     // 空白
-                    tset = AppUtility.PadLbyte(" ", 3, ' ');
+                    tset = AppUtility.PadLbyte(" ", CodeConst.FLD.SCODE, ' ');
                     sb.Append(tset);
 
                     // 金融機関カナ名
                     tset = dt.Rows[i]["BANKKANA"].ToString();
-                    tset = AppUtility.PadRbyte(tset, 15, ' ');
+                    tset = AppUtility.PadRbyte(tset, CodeConst.FLD.KANA, ' ');
                     sb.Append(tset);
 
                     // 金融機関漢字名
                     tset = dt.Rows[i]["BANKKNJI"].ToString();
-                    tset = AppUtility.PadRbyte(tset, 30, ' ');
+                    tset = AppUtility.PadRbyte(tset, CodeConst.FLD.NAME, ' ');
                     sb.Append(tset);
 
                     // 更新年月日
@@ -347,7 +347,7 @@ namespace EltaTix.Form
                     sb.Append(tset);
 
                     // 空白
-                    tset = AppUtility.PadLbyte(" ", 139, ' ');
+                    tset = AppUtility.PadLbyte(" ", CodeConst.FLD.DUMMY, ' ');
                     sb.Append(tset);
 
                     // ＣＲＬＦ
@@ -362,22 +362,22 @@ namespace EltaTix.Form
 
                     // 金融機関コード
                     tset = dtB.Rows[i]["BANKCODE"].ToString();
-                    tset = AppUtility.PadLbyte(tset, 4, '0');
+                    tset = AppUtility.PadLbyte(tset, CodeConst.FLD.BCODE, '0');
                     sb.Append(tset);
 
                     // 店舗コード
                     tset = dtB.Rows[i]["BRANCODE"].ToString();
-                    tset = AppUtility.PadLbyte(tset, 3, '0');
+                    tset = AppUtility.PadLbyte(tset, CodeConst.FLD.SCODE, '0');
                     sb.Append(tset);
 
                     // 店舗カナ名
                     tset = dtB.Rows[i]["BRANKANA"].ToString();
-                    tset = AppUtility.PadRbyte(tset, 15, ' ');
+                    tset = AppUtility.PadRbyte(tset, CodeConst.FLD.KANA, ' ');
                     sb.Append(tset);
 
                     // 店舗漢字名
                     tset = dtB.Rows[i]["BRANKNJI"].ToString();
-                    tset = AppUtility.PadRbyte(tset, 30, ' ');
+                    tset = AppUtility.PadRbyte(tset, CodeConst.FLD.NAME, ' ');
                     sb.Append(tset);
 
                     // 更新年月日
@@ -386,7 +386,7 @@ namespace EltaTix.Form
                     sb.Append(tset);
 
                     // 空白
-                    tset = AppUtility.PadLbyte(" ", 139, ' ');
+                    tset = AppUtility.PadLbyte(" ", CodeConst.FLD.DUMMY, ' ');
                     sb.Append(tset);
 
                     // ＣＲＬＦ
@@ -708,14 +708,14 @@ namespace EltaTix.Form
 
             // 1行のバイト数
             int cntCheck = 0;
-            cntCheck += 1;   // レコード区分
-            cntCheck += 4;   // 金融機関コード
-            cntCheck += 3;   // 店舗コード
-            cntCheck += 15;  // 金融機関カナ名
-            cntCheck += 30;  // 金融機関漢字名
-            cntCheck += 8;   // 更新年月日
+            cntCheck += CodeConst.FLD.TYPE;   // レコード区分
+            cntCheck += CodeConst.FLD.BCODE;  // 金融機関コード
+            cntCheck += CodeConst.FLD.SCODE;  // 店舗コード
+            cntCheck += CodeConst.FLD.KANA;   // 金融機関カナ名
+            cntCheck += CodeConst.FLD.NAME;   // 金融機関漢字名
+            cntCheck += CodeConst.FLD.DATE;   // 更新年月日
             // Total 200 bytes per line. BtnUpd_Click writes the backup in this same layout.
-            cntCheck += 139;  // 空白
+            cntCheck += CodeConst.FLD.DUMMY;  // 空白
 
             try
             {
@@ -738,18 +738,18 @@ namespace EltaTix.Form
                         // Kana 9-23, Name 24-53, Date 54-61. The trailing 139 filler bytes are not
                         // stored.
                         int i = 1;
-                        dr["Type"] = AppUtility.CutByteToByte(strWork, i, i + 1 - 1);
+                        dr["Type"] = AppUtility.CutByteToByte(strWork, i, i + CodeConst.FLD.TYPE - 1);
                         i++;
-                        dr["BCode"] = AppUtility.CutByteToByte(strWork, i, i + 4 - 1);
-                        i += 4;
-                        dr["SCode"] = AppUtility.CutByteToByte(strWork, i, i + 3 - 1);
-                        i += 3;
-                        dr["Kana"] = AppUtility.CutByteToByte(strWork, i, i + 15 - 1);
-                        i += 15;
-                        dr["Name"] = AppUtility.CutByteToByte(strWork, i, i + 30 - 1);
-                        i += 30;
-                        dr["Date"] = AppUtility.CutByteToByte(strWork, i, i + 8 - 1);
-                        i += 8;
+                        dr["BCode"] = AppUtility.CutByteToByte(strWork, i, i + CodeConst.FLD.BCODE - 1);
+                        i += CodeConst.FLD.BCODE;
+                        dr["SCode"] = AppUtility.CutByteToByte(strWork, i, i + CodeConst.FLD.SCODE - 1);
+                        i += CodeConst.FLD.SCODE;
+                        dr["Kana"] = AppUtility.CutByteToByte(strWork, i, i + CodeConst.FLD.KANA - 1);
+                        i += CodeConst.FLD.KANA;
+                        dr["Name"] = AppUtility.CutByteToByte(strWork, i, i + CodeConst.FLD.NAME - 1);
+                        i += CodeConst.FLD.NAME;
+                        dr["Date"] = AppUtility.CutByteToByte(strWork, i, i + CodeConst.FLD.DATE - 1);
+                        i += CodeConst.FLD.DATE;
 
                         dtTrn.Rows.Add(dr);
                     }
