@@ -404,11 +404,9 @@ namespace Core.Common
         {
             // Returns true if DateTime.Parse accepts the text under the current culture. Null or
             // empty input throws inside the try and gives false.
-            DateTime dateVal;
-
             try
             {
-                dateVal = DateTime.Parse(date);
+                DateTime.Parse(date);
             }
             catch (Exception)
             {
@@ -724,7 +722,6 @@ namespace Core.Common
             int sbytecnt;
             bool cutstart;
             int i;
-            int chgflg;
 
             if (!chgSpace)
             {
@@ -738,7 +735,6 @@ namespace Core.Common
             strlen = str.Length;
             sbytecnt = 0;
             cutstart = false;
-            chgflg = 0;
 
             // Walks the text one character at a time. sbytecnt is the byte offset at the end of
             // the current character. A full-width character cut by either edge of the range is
@@ -1507,7 +1503,7 @@ namespace Core.Common
             }
 
             aryTmp = XFile.ReadFile(FilePath);
-            aryTmp = aryTmp.ToString().Replace("\r\n", "");
+            aryTmp = aryTmp.Replace("\r\n", "");
 
             if (aryTmp.Length > 0)
             {
@@ -1853,9 +1849,8 @@ namespace Core.Common
             // The runtime type of obj picks the serializer, so the type needs a public
             // parameterless constructor. FileMode.Create replaces any existing file.
             Type type = obj.GetType();
-            string filename = file;
             XmlSerializer xs = new XmlSerializer(type);
-            using (System.IO.FileStream fs = new System.IO.FileStream(filename, System.IO.FileMode.Create))
+            using (System.IO.FileStream fs = new System.IO.FileStream(file, System.IO.FileMode.Create))
             {
                 xs.Serialize(fs, obj);
             }
@@ -1873,9 +1868,8 @@ namespace Core.Common
             // instance is returned. A null obj throws on GetType, and a missing file throws from
             // FileStream.
             Type type = obj.GetType();
-            string filename = file;
             XmlSerializer xs = new XmlSerializer(type);
-            using (System.IO.FileStream fs = new System.IO.FileStream(filename, System.IO.FileMode.Open))
+            using (System.IO.FileStream fs = new System.IO.FileStream(file, System.IO.FileMode.Open))
             {
                 obj = xs.Deserialize(fs);
             }

@@ -206,8 +206,7 @@ namespace Core.Common
         public static DataTable FileRead(string filepath, int reclen)
         {
             string crlf;
-            DataTable dt = FileRead(filepath, reclen, out crlf);
-            return dt;
+            return FileRead(filepath, reclen, out crlf);
         }
 
         /// <summary>
@@ -221,8 +220,7 @@ namespace Core.Common
         {
             bool addeof;
             bool lstkai;
-            DataTable dt = FileRead(filepath, reclen, out crlf, out addeof, out lstkai);
-            return dt;
+            return FileRead(filepath, reclen, out crlf, out addeof, out lstkai);
         }
 
         /// <summary>
@@ -366,13 +364,13 @@ namespace Core.Common
             // Records are cut in blocks of about √cnt records, with a minimum of 10, so each
             // substring cut works on a bounded slice. For example, 10,000 records give blocks of
             // 100, in 100 outer loops.
-            int bunkatu = (int)System.Math.Floor(System.Math.Sqrt((double)cnt));
+            int bunkatu = (int)System.Math.Floor(System.Math.Sqrt(cnt));
 
             if(bunkatu < 10){
                 bunkatu = 10;
             }
 
-            int outerloop = (int)cnt / bunkatu;
+            int outerloop = cnt / bunkatu;
 
             if(cnt % bunkatu != 0){
                 outerloop ++;

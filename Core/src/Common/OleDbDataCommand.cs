@@ -75,7 +75,6 @@ namespace Core.Common
             }
             catch (OleDbException exp)
             {
-                String err = exp.Message;
                 // Only the SQLState of the first provider error is checked; 3125 is mapped to the
                 // wrong-sheet-name message, and every other error is rethrown.
                 String str = exp.Errors[0].SQLState;
@@ -98,12 +97,9 @@ namespace Core.Common
         /// <returns>更新行数</returns>
         public override int DoUpdate()
         {
-            int count = 0;
             // Returns the affected row count from the provider; the caller decides whether zero
             // rows means a conflict.
-            count = this.cmd.ExecuteNonQuery();
-
-            return count;
+            return this.cmd.ExecuteNonQuery();
         }
 
         /// <summary>

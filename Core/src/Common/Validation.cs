@@ -76,7 +76,7 @@ namespace Core.Common {
 					        return false;
                         }
                         try {
-                            double d1 = double.Parse(str);
+                            double.Parse(str);
                         }
                         catch {
                             return false;

@@ -101,9 +101,7 @@ namespace Core.Common
         /// </summary>
         public static int GetConvertedSize(string valueString)
         {
-            string convertString = Convert(valueString);
-
-            return convertString.Length;
+            return Convert(valueString).Length;
 
         }
     }
