@@ -10,7 +10,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Jobs 15 to 18: fixed-length files, export, the text rules and the settings XML.
+    /// Fixed-length files, export, the text rules and the settings XML.
     /// </summary>
     public class CommonTests
     {

@@ -10,7 +10,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Jobs 7 to 14: the library's delegates on the support tool's database, with the ClientInfo
+    /// The library's delegates on the support tool's database, with the ClientInfo
     /// that FormBase builds, and the default connection.
     /// </summary>
     public class DelegateTests

@@ -10,7 +10,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Jobs 2 to 5: loading the update file, the update itself, its delete options and Cancel,
+    /// Loading the update file, the update itself, its delete options and Cancel,
     /// through EltaTixFrm with its dialogs answered.
     /// </summary>
     public class EltaTixFrmTests

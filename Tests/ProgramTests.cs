@@ -9,7 +9,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Job 1: the start-up checks of Program.Main.
+    /// The start-up checks of Program.Main.
     /// </summary>
     public class ProgramTests
     {

@@ -10,7 +10,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Job 6: the info and error logs and the info mail, with the settings of App.config.
+    /// The info and error logs and the info mail, with the settings of App.config.
     /// </summary>
     public class XLogTests
     {
