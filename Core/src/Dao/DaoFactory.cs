@@ -23,9 +23,9 @@ namespace Core.Dao {
         /// Returns the same instance after wiring, so callers cast it back to the concrete DAO type
         /// they created.
         /// </summary>
-        private DaoBase InitDao(DaoBase man) {
-            man.SetDataAccess(da);
-            return man;
+        private DaoBase InitDao(DaoBase dao) {
+            dao.SetDataAccess(da);
+            return dao;
         }
         
         /// <summary>
